@@ -13,10 +13,10 @@ for (int i = 0; i < args.Length; i++) {
 	case "score": config.PostToLeaderboard (int.Parse (args[++i])); break;
 	case "signout": config.SignOut (); break;
 	case "ads": config.vInitAdvertisement (); break;
-	case "ad": if (config.vIsReadyAdvertisment ()) config.vShowAdvertisement (); break;
+	case "ad": if (config.vIsReadyAdvertisment ()) { config.vShowAdvertisement (); } break;
 	default: Console.WriteLine ("Unknown call: " + call); return 1;
 	}
 	Console.WriteLine (call + ": signed in " + config.Authenticated + ", " + GameConfig.s_Print);
-	if (call == "ad") Console.WriteLine ("Ad finished: " + StaticConstanc.s_PlayAdFinish);
+	if (call == "ad") { Console.WriteLine ("Ad finished: " + StaticConstanc.s_PlayAdFinish); }
 }
 return 0;
