@@ -52,8 +52,7 @@ public class GameConfig : MonoBehaviour {
 				// The saved best score is stored per user, keyed by the signed-in id plus
 				// "HighScore", so it can only be read after sign-in succeeds.
 				StaticConstanc.s_HightScore = PlayerPrefs.GetInt (s_UserId + "HighScore", 0);
-				// A saved score of 0 means nothing is waiting to be posted, since a successful
-				// post resets it to 0.
+				// A saved best score is posted again on each sign-in.
 				if (StaticConstanc.s_HightScore > 0) {
 					s_WaitPostLeaderBoarding = true;
 					s_WaitLeaderBoard_Socre = StaticConstanc.s_HightScore;
@@ -100,6 +99,7 @@ public class GameConfig : MonoBehaviour {
 			// Progress of 100 unlocks the achievement outright.
 			PlayGamesPlatform.Instance.ReportProgress( achievementId, 100.0f, (bool success) => {
 				if(success) {
+					s_WaitPostAchievement = false;
 					Debug.Log("Achievement successful!");
 				}else{
 					Debug.LogWarning("Failed to Achievement.");
@@ -119,9 +119,8 @@ public class GameConfig : MonoBehaviour {
 			Social.ReportScore( score, StaticConstanc.s_GameIdLeaderBoard, (bool success) => {
 				s_PostLeaderBoarding = false;
 				if(success) {
-					// Clearing the saved score only after the service accepts it keeps a failed
-					// post retryable on the next sign-in.
-					PlayerPrefs.SetInt (s_UserId + "HighScore", 0);
+					// The saved best score is kept; a failed post stays waiting for the next sign-in.
+					s_WaitPostLeaderBoarding = false;
 					Debug.Log("Leaderboard successful!");
 				}else{
 					Debug.LogWarning("Failed to Leaderboard.");

@@ -37,8 +37,8 @@ public class GameConfigTests {
 		s_WaitPostAchievement_Id = "replayed";
 		SignIn ("dana");
 		Assert.Equal (70, s_HightScore);
-		Assert.Equal (0, PlayerPrefs.GetInt ("danaHighScore", -1));
-		Assert.False (s_WaitShowAchievement || s_WaitShowLeaderBoard);
+		Assert.Equal (70, PlayerPrefs.GetInt ("danaHighScore", -1));
+		Assert.False (s_WaitShowAchievement || s_WaitShowLeaderBoard || s_WaitPostAchievement || s_WaitPostLeaderBoarding);
 		Assert.Contains ("replayed, progress: 100%", Printed (mConfig.ShowAchievementsUI));
 	}
 
@@ -59,7 +59,7 @@ public class GameConfigTests {
 		mConfig.PostToLeaderboard (120);
 		mConfig.PostToAchievement ("first_win");
 		Assert.False (s_PostLeaderBoarding);
-		Assert.Equal (0, PlayerPrefs.GetInt ("aliceHighScore", -1));
+		Assert.Equal (120, PlayerPrefs.GetInt ("aliceHighScore", -1));
 		s_WaitShowAchievement = s_WaitShowLeaderBoard = true;
 		string shown = Printed (() => { mConfig.ShowLeaderboardUI (); mConfig.ShowAchievementsUI (); });
 		Assert.Contains ("YOUR_LEADERBOARD_ID, best score: 120", shown);
