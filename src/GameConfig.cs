@@ -81,7 +81,7 @@ public class GameConfig : MonoBehaviour {
 	public void ShowLeaderboardUI()
 	{
 		if(Authenticated) {
-			s_WaitShowLeaderBoard = false;;
+			s_WaitShowLeaderBoard = false;
 			Social.ShowLeaderboardUI();
 		}
 	}
